@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StartNotification : MonoBehaviour {
+
+	public static bool pause = false;
+}
