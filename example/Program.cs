@@ -51,6 +51,7 @@ List<GameObject> scene = new List<GameObject>(coins) { controllerObject };
 const float speed = 20f;
 Transform runner = players[player].transform;
 for (int frame = 0; frame < seconds * 30; frame++) {
+	Time.frameCount++;
 	float from = runner.position.z;
 	runner.position = new Vector3(0, 0, from + speed / 30);
 	foreach (GameObject coinObject in coins) {

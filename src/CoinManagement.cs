@@ -8,6 +8,8 @@ public class CoinManagement : MonoBehaviour {
 	/// </summary>
 	public static int coin = 0;
 	public static float meterps = 0.0f;
+	// The frame that last added to meterps, so the coins add one frame's distance between them.
+	static int lastFrame = -1;
 	public GameObject playerone;
 	public GameObject playertwo;
 	public GameObject playerthree;
@@ -47,7 +49,8 @@ public class CoinManagement : MonoBehaviour {
 		// death animation or the save-me prompt. The value is scaled time, so it stops when
 		// Time.timeScale is 0.
 		if (GestureSwip.isMove == false || GestureSwip.jumping == true || GestureSwip.isSlide == true) {
-			if(!GestureSwip.stopDeathAnim && !SaveMe._issave){
+			if(!GestureSwip.stopDeathAnim && !SaveMe._issave && lastFrame != Time.frameCount){
+				lastFrame = Time.frameCount;
 				meterps  += Time.smoothDeltaTime;
 			}
 		}

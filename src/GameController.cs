@@ -65,12 +65,16 @@ public class GameController : MonoBehaviour, StartApp.StartAppWrapper.AdDisplayL
 
 
 		
+		// A copy placed in a later scene destroys itself, so only the first object lasts.
+		if (_instance != null && _instance != this) {
+			Destroy(gameObject);
+			return;
+		}
 		firstTime = true;
 		revmob = RevMob.Start(REVMOB_APP_IDS, "GameController");
 		_instance = this;
 
-		// The object persists across scenes. A copy placed in a later scene would replace
-		// _instance in its own Awake without destroying the older object.
+		// The object persists across scenes.
 		DontDestroyOnLoad(transform.gameObject);
 	
 		//Audio Sources and AudioListeners
@@ -281,13 +285,10 @@ public class GameController : MonoBehaviour, StartApp.StartAppWrapper.AdDisplayL
 		AdsDisplayed = true;
 	}
 	
-	/// <summary>
-	/// Unlike the other close callbacks, this leaves timeScale at 0.
-	/// </summary>
 	public void adClicked () {
 
 		StartNotification.pause = false;
-		Time.timeScale = 0;
+		Time.timeScale = 1;
 		AdsDisplayed = false;
 	}
 
@@ -372,6 +373,9 @@ public class GameController : MonoBehaviour, StartApp.StartAppWrapper.AdDisplayL
 	public void LoadInterstitialAdmob() {
 
 		Debug.Log ("Load admob");
+		if (interstitialAdmob != null) {
+			interstitialAdmob.Destroy();
+		}
 		// A new interstitial is created on every call. Handlers are attached after LoadAd, so this
 		// relies on the load finishing asynchronously.
 		interstitialAdmob = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
@@ -387,9 +391,7 @@ public class GameController : MonoBehaviour, StartApp.StartAppWrapper.AdDisplayL
 
 	public void ShowInterstitialAdmob() {
 		Debug.Log ("Show admob");
-		// This throws if LoadInterstitialAdmob has never been called, because interstitialAdmob is
-		// still null.
-		if (interstitialAdmob.IsLoaded()) {
+		if (interstitialAdmob != null && interstitialAdmob.IsLoaded()) {
 			interstitialAdmob.Show();
 		}
 	}

@@ -19,7 +19,7 @@ namespace GoogleMobileAds.Api {
 		public event EventHandler<EventArgs> AdClosed;
 
 		readonly string adUnitId;
-		bool loaded;
+		bool loaded, destroyed;
 
 		public InterstitialAd(string adUnitId) {
 			this.adUnitId = adUnitId;
@@ -28,9 +28,18 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd(AdRequest request) {
 			Debug.Log("AdMob: loading " + adUnitId);
 			Task.Delay(100).ContinueWith(t => {
+				if (destroyed) {
+					return;
+				}
 				loaded = true;
 				AdLoaded?.Invoke(this, EventArgs.Empty);
 			});
+		}
+
+		// A destroyed interstitial is released: it neither loads nor shows.
+		public void Destroy() {
+			destroyed = true;
+			loaded = false;
 		}
 
 		public bool IsLoaded() {

@@ -142,6 +142,8 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float timeScale = 1f;
+		// The engine's frame count; the loop that plays the engine (example/Program.cs) advances it.
+		public static int frameCount;
 		// One frame at the target frame rate, 30 a second while none is set.
 		public static float smoothDeltaTime {
 			get { return timeScale / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); }

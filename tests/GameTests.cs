@@ -38,20 +38,31 @@ public class GameTests : IDisposable {
 		controllerObject.SendMessage("Start");
 		Application.LoadLevel("LevelOne");
 
-		coinObject = new GameObject("coin");
-		coinObject.AddComponent<Collider>();
-		coinObject.AddComponent<Renderer>();
-		CoinManagement coin = coinObject.AddComponent<CoinManagement>();
 		for (int i = 0; i < 4; i++) {
 			players[i] = new GameObject("player" + i) { tag = "Player" };
 			players[i].AddComponent<Collider>();
 		}
+		coinObject = AddCoin();
+	}
+
+	GameObject AddCoin() {
+		GameObject coinObject = new GameObject("coin");
+		coinObject.AddComponent<Collider>();
+		coinObject.AddComponent<Renderer>();
+		CoinManagement coin = coinObject.AddComponent<CoinManagement>();
 		coin.playerone = players[0];
 		coin.playertwo = players[1];
 		coin.playerthree = players[2];
 		coin.playerfour = players[3];
 		coinObject.SendMessage("Awake");
 		coinObject.SendMessage("Start");
+		return coinObject;
+	}
+
+	// One frame of the engine's loop: each coin gets its Update.
+	static void Frame(params GameObject[] coins) {
+		Time.frameCount++;
+		foreach (GameObject coin in coins) coin.SendMessage("Update");
 	}
 
 	public void Dispose() {
@@ -104,22 +115,23 @@ public class GameTests : IDisposable {
 
 	[Fact]
 	public void DistanceGrowsOneFrameWhileIdleJumpingOrSlidingAndOnlyInLivePlay() {
-		coinObject.SendMessage("Update");
+		GameObject secondCoin = AddCoin();
+		Frame(coinObject, secondCoin);
 		GestureSwip.isMove = true;
-		coinObject.SendMessage("Update");
+		Frame(coinObject, secondCoin);
 		Assert.Equal(1f / 30, CoinManagement.meterps, 5);
 		GestureSwip.jumping = true;
-		coinObject.SendMessage("Update");
+		Frame(coinObject, secondCoin);
 		Assert.Equal(2f / 30, CoinManagement.meterps, 5);
 
 		GestureSwip.stopDeathAnim = true;
-		coinObject.SendMessage("Update");
+		Frame(coinObject);
 		GestureSwip.stopDeathAnim = false;
 		SaveMe._issave = true;
-		coinObject.SendMessage("Update");
+		Frame(coinObject);
 		SaveMe._issave = false;
 		Time.timeScale = 0;
-		coinObject.SendMessage("Update");
+		Frame(coinObject);
 		Assert.Equal(2f / 30, CoinManagement.meterps, 5);
 	}
 
@@ -184,6 +196,19 @@ public class GameTests : IDisposable {
 				"Appnext: ad cached", "StartApp: ad loaded" }) {
 			Assert.Contains(call, Log());
 		}
+	}
+
+	[Fact]
+	public void AControllerInALaterSceneDestroysItselfAndTheFirstLasts() {
+		GameObject copy = new GameObject("GameController");
+		copy.AddComponent<AudioSource>();
+		copy.AddComponent<AudioListener>();
+		copy.AddComponent<GameController>();
+		copy.SendMessage("Awake");
+
+		Assert.True(copy == null);
+		Assert.Same(controller, GameController.getInstance());
+		Assert.Equal(2, Log().Split("RevMob: session started").Length);
 	}
 
 	[Fact]
@@ -267,6 +292,7 @@ public class GameTests : IDisposable {
 
 	[Fact]
 	public void SplashAdAndFreeApp() {
+		controller.ShowInterstitialAdmob();
 		controller.ShowSplashAds();
 		controller.FreeApp();
 
@@ -290,7 +316,7 @@ public class GameTests : IDisposable {
 	public void AdCallbacksHoldTheGameWhileAnAdShows() {
 		CheckAdCallback(controller.adDisplayed, 0, true, true);
 		CheckAdCallback(controller.adHidden, 1, false, false);
-		CheckAdCallback(controller.adClicked, 0, false, false);
+		CheckAdCallback(controller.adClicked, 1, false, false);
 		CheckAdCallback(() => controller.AdDisplayed("Fullscreen"), 0, true, true);
 		CheckAdCallback(() => controller.UserClosedTheAd("Fullscreen"), 1, false, false);
 		CheckAdCallback(() => controller.AdDisplayed("Fullscreen"), 0, true, true);
