@@ -273,29 +273,25 @@ public class CoinManagement : MonoBehaviour {
 	/// key is missing, so the first run always stores its value.
 	/// </summary>
 	public static void StoreHighscoreLevelOne() {
-		float highscore = 0.0f;
-		highscore = PlayerPrefs.GetFloat("highscorelevelone");
+		float highscore = PlayerPrefs.GetFloat("highscorelevelone");
 		if (highscore <= meterps) {
 			PlayerPrefs.SetFloat("highscorelevelone", meterps);
 		}
 	}
 	public static void StoreHighscoreLevelTwo() {
-		float highscore = 0.0f;
-		highscore = PlayerPrefs.GetFloat("highscoreleveltwo");
+		float highscore = PlayerPrefs.GetFloat("highscoreleveltwo");
 		if (highscore <= meterps) {
 			PlayerPrefs.SetFloat("highscoreleveltwo", meterps);
 		}
 	}	
 	public static void StoreHighscoreLevelThree() {
-		float highscore = 0.0f;
-		highscore = PlayerPrefs.GetFloat("highscorelevelthree");
+		float highscore = PlayerPrefs.GetFloat("highscorelevelthree");
 		if (highscore <= meterps) {
 			PlayerPrefs.SetFloat("highscorelevelthree", meterps);
 		}
 	}	
 	public static void StoreHighscoreLevelFour() {
-		float highscore = 0.0f;
-		highscore = PlayerPrefs.GetFloat("highscorelevelfour");
+		float highscore = PlayerPrefs.GetFloat("highscorelevelfour");
 		if (highscore <= meterps) {
 			PlayerPrefs.SetFloat("highscorelevelfour", meterps);
 		}
